@@ -118,6 +118,8 @@ namespace _CalnoNex_NeverRage
                 velocityY = 0;
             }
 
+            controller.Move(velocity * Time.deltaTime);
+
             // Walking maps to 0..0.5 and running to 0..1. For example, full run speed 6 / 6 gives
             // 1.
             float speed = (isRunning) ? (currentSpeed / runSpeed) : (currentSpeed / walkSpeed) * 0.5f;
