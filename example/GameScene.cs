@@ -65,6 +65,11 @@ namespace _CalnoNex_NeverRage.Example
             brain.GameMenu_Object = Make("GameMenu", menu, true);
             brain.menuSelectionPage_Object = Make("MenuSelectionPage", brain.GameMenu_Object, true);
             brain.optionMenu_Object = Make("OptionMenu", brain.GameMenu_Object, false);
+            brain.guideMenu_Object = Make("GuideMenu", brain.GameMenu_Object, false);
+            brain.contactSupportMenu_Object = Make("ContactSupportMenu", brain.GameMenu_Object, false);
+            brain.controlsMenu_Object = Make("ControlsMenu", brain.GameMenu_Object, false);
+            brain.uiEditorMenu_Object = Make("UiEditorMenu", brain.GameMenu_Object, false);
+            brain.musicAudioSource = Make("Music", menu, true).AddComponent<AudioSource>();
             brain.ScreenWidth = new[] { 1280, 1600, 1920 };
             brain.resolutionToggles = brain.ScreenWidth.Select(width => Make("Resolution" + width, brain.optionMenu_Object, true).AddComponent<Toggle>()).ToArray();
             brain.resolutionToggles[0].isOn = true;
@@ -86,8 +91,8 @@ namespace _CalnoNex_NeverRage.Example
         }
 
         /// <summary>
-        /// The frame's number, the local player, each remote player's model, the menu, the cursor
-        /// and the screen.
+        /// The frame's number, the local player, each remote player's model, the menu, the cursor,
+        /// the screen and the volumes.
         /// </summary>
         public string State(int frame)
         {
@@ -97,9 +102,10 @@ namespace _CalnoNex_NeverRage.Example
             {
                 line += " | remote " + remote.Key + " " + Pose(remote.Value.GetComponentInChildren<GlobalPlayerModel>().transform);
             }
-            GameObject[] pages = { Menu.menuSelectionPage_Object, Menu.optionMenu_Object };
+            GameObject[] pages = { Menu.menuSelectionPage_Object, Menu.optionMenu_Object, Menu.guideMenu_Object, Menu.contactSupportMenu_Object, Menu.controlsMenu_Object, Menu.uiEditorMenu_Object };
             line += " | menu " + (Menu.GameMenu_Object.activeSelf ? "open: " + string.Join(", ", pages.Where(page => page.activeSelf).Select(page => page.name)) : "closed");
-            return line + $" | cursor {Cursor.lockState} | screen {Screen.width}x{Screen.height} {(Screen.fullScreen ? "fullscreen" : "windowed")}";
+            line += $" | cursor {Cursor.lockState} | screen {Screen.width}x{Screen.height} {(Screen.fullScreen ? "fullscreen" : "windowed")}";
+            return line + $" | volume {AudioListener.volume:F2} music {Menu.musicAudioSource.volume:F2}";
         }
 
         static string Pose(Transform transform)

@@ -20,6 +20,12 @@ namespace _CalnoNex_NeverRage
         public GameObject GameMenu_Object;
         public GameObject menuSelectionPage_Object;
         public GameObject optionMenu_Object;
+        public GameObject guideMenu_Object;
+        public GameObject contactSupportMenu_Object;
+        public GameObject controlsMenu_Object;
+        public GameObject uiEditorMenu_Object;
+
+        public AudioSource musicAudioSource;
 
         private float aspectRatio;
 
@@ -78,25 +84,33 @@ namespace _CalnoNex_NeverRage
         {
             menuSelectionPage_Object.SetActive(true);
             optionMenu_Object.SetActive(false);
+            guideMenu_Object.SetActive(false);
+            contactSupportMenu_Object.SetActive(false);
+            controlsMenu_Object.SetActive(false);
+            uiEditorMenu_Object.SetActive(false);
         }
 
         public void Guide_Menu()
         {
-
+            menuSelectionPage_Object.SetActive(false);
+            guideMenu_Object.SetActive(true);
         }
 
         public void ContactSupport()
         {
-
+            menuSelectionPage_Object.SetActive(false);
+            contactSupportMenu_Object.SetActive(true);
         }
 
         public void Controls_Menu()
         {
-            
+            menuSelectionPage_Object.SetActive(false);
+            controlsMenu_Object.SetActive(true);
         }
 
         public void  UiEditor_Menu() {
-
+            menuSelectionPage_Object.SetActive(false);
+            uiEditorMenu_Object.SetActive(true);
         }
 
         public void  Exit_PauseMenu() {
@@ -147,12 +161,12 @@ namespace _CalnoNex_NeverRage
         }
 
         public void SetMasterVolume(float value) {
-
+            AudioListener.volume = value;
         }
 
         public void SetMusicVolume(float value)
         {
-
+            musicAudioSource.volume = value;
         }
 
     }
