@@ -23,9 +23,10 @@ namespace _CalnoNex_NeverRage.Tests
             return scene.ClientObject.GetComponentInChildren<LocalPlayer>().transform;
         }
 
-        Transform Spawn(string json)
+        /// <summary>The server spawns remote player P2, its ID quoted as JSON sends it.</summary>
+        Transform Spawn()
         {
-            scene.Socket.Deliver("SpawnGlobalPlayerModel_Command", new JSONObject(json));
+            scene.Socket.Deliver("SpawnGlobalPlayerModel_Command", new JSONObject("{\"GlobalPlayerID_Data\":\"P2\"}"));
             return scene.GameWorld.localNetworkPlayersContainerDictionary.TryGetValue("P2", out GlobalPlayer player) ? player.transform : null;
         }
 
@@ -56,7 +57,7 @@ namespace _CalnoNex_NeverRage.Tests
         public void LocalPlayerSendsItsIDAndTransform()
         {
             Transform player = Joined();
-            Spawn("{\"GlobalPlayerID_Data\":\"P2\"}");
+            Spawn();
             player.position = new Vector3(1, 0, 4);
             player.eulerAngles = new Vector3(0, 30, 0);
             int sent = scene.Socket.Emitted.Count;
@@ -74,7 +75,7 @@ namespace _CalnoNex_NeverRage.Tests
         public void RemotePlayerJoinsUnderTheContainerAtTheSpawnPoint()
         {
             Joined();
-            Transform remote = Spawn("{\"GlobalPlayerID_Data\":\"P2\"}");
+            Transform remote = Spawn();
 
             Assert.Equal("P2", remote.gameObject.name);
             Assert.Same(NetworkPlayersContainer.localNetworkPlayersContainer.transform, remote.parent);
@@ -87,14 +88,14 @@ namespace _CalnoNex_NeverRage.Tests
             Joined();
             scene.GameWorld.networkPlayerContainerObject = null;
 
-            Assert.Null(Spawn("{\"GlobalPlayerID_Data\":\"P2\"}"));
+            Assert.Null(Spawn());
         }
 
         [Fact]
         public void RemotePlayerModelTakesTheSentTransform()
         {
             Joined();
-            Transform remote = Spawn("{\"GlobalPlayerID_Data\":\"P2\"}");
+            Transform remote = Spawn();
             scene.Socket.Deliver("Server|TransformEmission", new JSONObject("{\"GlobalPlayerID_Data\":\"P2\",\"GlobalPlayerTranform_Data\":{\"positionX\":5,\"positionY\":0,\"positionZ\":1,\"rotationX\":0,\"rotationY\":45,\"rotationZ\":0}}"));
 
             Transform model = remote.GetComponentInChildren<GlobalPlayerModel>().transform;
@@ -105,7 +106,7 @@ namespace _CalnoNex_NeverRage.Tests
         public void RemotePlayerLeavesWhenDisconnected()
         {
             Joined();
-            GameObject remote = Spawn("{\"GlobalPlayerID_Data\":\"P2\"}").gameObject;
+            GameObject remote = Spawn().gameObject;
             scene.Socket.Deliver("LoggedInClientDisconnetion_Command", new JSONObject("{\"DisconnectedLoggedInClientID_Data\":\"P2\"}"));
 
             Assert.True(remote == null);
