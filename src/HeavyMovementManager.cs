@@ -44,7 +44,13 @@ namespace _CalnoNex_NeverRage
         {
             Vector3 inputDir = new Vector3(0, 0, 0).normalized;
             inputDir = transform.TransformDirection(inputDir);
+            velocityY += Time.deltaTime * gravity;
             Vector3 velocity = inputDir * movementSpeed + Vector3.up * velocityY;
+
+            if (characterController.isGrounded)
+            {
+                velocityY = 0;
+            }
 
             // Impacts at or below 0.2 in magnitude are not applied but still decay.
             if (currentImpact.magnitude > 0.2f)

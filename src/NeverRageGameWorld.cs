@@ -33,10 +33,10 @@ namespace _CalnoNex_NeverRage
             {
                 GameWorld = this;
             }
-            else
+            else if (GameWorld != this)
             {
                 // Runs only when the static reference is already set to another instance.
-                Destroy(GameWorld);
+                Destroy(this);
             }
 
         }

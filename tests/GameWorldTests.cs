@@ -41,6 +41,13 @@ namespace _CalnoNex_NeverRage.Tests
             Assert.Equal("(2.00, 0.00, 3.00) 90", player.position + " " + player.eulerAngles.y);
             Assert.False(player.GetComponent<GlobalPlayer>().enabled);
             Assert.False(player.GetComponentInChildren<GlobalPlayerModel>().enabled);
+
+            scene.GameWorld.enabled = false;
+            scene.GameWorld.enabled = true;
+            NeverRageGameWorld second = new GameObject("Game World").AddComponent<NeverRageGameWorld>();
+            Assert.True(second == null);
+            Assert.False(scene.GameWorld == null);
+            Assert.Same(scene.GameWorld, NeverRageGameWorld.GameWorld);
         }
 
         [Fact]
