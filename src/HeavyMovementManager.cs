@@ -42,7 +42,7 @@ namespace _CalnoNex_NeverRage
 
         protected virtual void Move()
         {
-            Vector3 inputDir = new Vector3(0, 0, 0).normalized;
+            Vector3 inputDir = Vector3.zero.normalized;
             inputDir = transform.TransformDirection(inputDir);
             velocityY += Time.deltaTime * gravity;
             Vector3 velocity = inputDir * movementSpeed + Vector3.up * velocityY;
